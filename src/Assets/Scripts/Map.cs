@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 
-public class Test : MonoBehaviour
+public class Map : MonoBehaviour
 {
     public Grid grid;
     private Tilemap map;
