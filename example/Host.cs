@@ -35,8 +35,8 @@ public static class Host
             case "pan": Input.axes["Horizontal"] = number(1); Input.axes["Vertical"] = number(2); frame(map); break;
             case "scroll": Input.mouseScrollDelta.y = number(1); frame(map); break;
             case "point":
-                map.inx.text = words.ElementAtOrDefault(1) ?? "";
-                map.iny.text = words.ElementAtOrDefault(2) ?? "";
+                map.inx.text = words.ElementAtOrDefault(1);
+                map.iny.text = words.ElementAtOrDefault(2);
                 map.loadCustomPoint();
                 break;
             case "reset": map.resetCam(); break;

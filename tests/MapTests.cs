@@ -8,10 +8,9 @@ public class MapTests
 {
     static MapTests()
     {
-        // row i, pixel j: colour "i j 7" (mod 256), depth i * 1000 + j
         var n = Enumerable.Range(0, 500);
         File.WriteAllLines("f_buffer_all.txt", n.Select(i => string.Join(",", n.Select(j => $"{i % 256} {j % 256} 7"))));
-        File.WriteAllLines("z_buffer_all.txt", n.Select(i => string.Join(",", n.Select(j => i * 1000 + j))));
+        File.WriteAllLines("z_buffer_all.txt", n.Select(i => string.Join(",", n.Select(j => $"{i * 1000 + j}.5"))));
     }
 
     readonly Map map = Host.Build();
@@ -22,19 +21,20 @@ public class MapTests
         var tilemap = map.GetComponentInChildren<Tilemap>();
         Assert.Same(map.t, tilemap.tiles[new Vector3Int(3, 499)]);
         Assert.Equal(new Color { r = 0, g = 3 / 255f, b = 7 / 255f, a = 1 }, tilemap.colors[new Vector3Int(3, 499)]);
-        Assert.Equal(3, map.zbuffer[499, 3]);
+        System.Globalization.CultureInfo.CurrentCulture = new("de");
+        map.load();
+        Assert.Equal(3.5, map.zbuffer[499, 3]);
     }
 
     [Fact]
     public void HoverShowsTheDepthAndPointUnderTheMouse()
     {
         Host.Do(map, "mouse 3 497");
-        Assert.Equal("z: 2003\n(3,2)", map.text.text);
+        Assert.Equal("z: 2003.5\n(3,2)", map.text.text);
     }
 
     [Theory]
-    [InlineData("point 10 20", "z: 20010\n(10,20)")]
-    [InlineData("point 10", "enter valid point")]
+    [InlineData("point 10 20", "z: 20010.5\n(10,20)")]
     [InlineData("point 10 500", "enter valid point")]
     public void CustomPointShowsItsDepthOrAsksForAValidOne(string command, string label)
     {

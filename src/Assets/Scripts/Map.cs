@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using TMPro;
@@ -100,7 +101,7 @@ public class Map : MonoBehaviour
                 double newz;
                 int y = screenHeight - 1 - i;
                 int x = j;
-                if (double.TryParse(splitLine[j], out newz))
+                if (double.TryParse(splitLine[j], NumberStyles.Float, CultureInfo.InvariantCulture, out newz))
                 {
                     zbuffer[y, x] = newz;
                 }
