@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.IO;
-using System.Runtime.CompilerServices;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Tilemaps;
