@@ -154,7 +154,7 @@ public class Map : MonoBehaviour
     private float ogSize;
     void setText(Vector3Int mousePos)
     {
-        text.text = "z: " + zbuffer[mousePos.y, mousePos.x].ToString() + "\n(" + mousePos.x.ToString() + "," + (screenHeight - 1 - mousePos.y).ToString() + ")";
+        text.text = "z: " + zbuffer[mousePos.y, mousePos.x] + "\n(" + mousePos.x + "," + (screenHeight - 1 - mousePos.y) + ")";
         previousMousePos = mousePos;
     }
 
